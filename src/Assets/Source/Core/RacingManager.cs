@@ -1,6 +1,5 @@
 namespace Assets.Source.Core
 {
-    using Assets.Source.Modules.AI;
     using Assets.Source.Modules.AssetsHandling;
     using Assets.Source.Modules.Car;
     using Assets.Source.Modules.RacingSystem;
@@ -96,6 +95,7 @@ namespace Assets.Source.Core
         public void Update()
         {
             updatePauseRace();
+            updateRacingInfo();
         }
         
         private void initObjects()

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using KGFUtils;
-using KGFUtils.Settings;
 using Assets.Source.Modules.Weapons;
 
 namespace Assets.Source.Modules.Aiming

@@ -1,13 +1,9 @@
 using Assets.Source.Base;
 using Assets.Source.Core;
 using Assets.Source.Inputs;
-using Assets.Source.Managers;
 using Assets.Source.Modules.DataHandling;
 using Assets.Source.Modules.HUD;
-using Assets.Source.Modules.SplineVehicle.CarUser;
 using Assets.Source.Modules.Spawning;
-using Facebook.Unity;
-using SimpleCarController;
 using System;
 using UnityEngine;
 

@@ -3,9 +3,7 @@ using System.Linq;
 using System.IO;
 using Assets.Source.Base;
 using Assets.Source.Core;
-using Assets.Source.Extensions;
 using Assets.Source.Modules.DataHandling;
-using Assets.Source.Modules.PauseManagement;
 using UnityEngine;
 
 namespace Assets.Source.Modules.AssetsHandling {

@@ -226,7 +226,7 @@ namespace Assets.Source.Modules.HUD
         private bool getUnlockStateForChosenCarFromAsset(){
             CarController currCar = currentlyChosenCar;
             for(int i =0 ; i < carsDataAsset.carDataUpgrades.Count; i++){
-                if(carsDataAsset.carDataUpgrades[i].car == currCar.carData.car){
+                if((int)carsDataAsset.carDataUpgrades[i].car == (int)currCar.carData.car){
                     return carsDataAsset.carDataUpgrades[i].isUnlocked ;
                 }
             }
@@ -251,7 +251,7 @@ namespace Assets.Source.Modules.HUD
         private bool isUpgradeFull(PurchaseCarUpgradeButton.CAR_STATS_TYPE _statsType ){
 
             for(int i = 0 ; i < carsDataAsset.carDataUpgrades.Count ; i++){
-                if(carsDataAsset.carDataUpgrades[i].car == getCurrentCar().carData.car){
+                if((int)carsDataAsset.carDataUpgrades[i].car == (int)getCurrentCar().carData.car){
                     switch(_statsType){
                         case PurchaseCarUpgradeButton.CAR_STATS_TYPE.ARMOR_UPGRADE         :
                             return carsDataAsset.carDataUpgrades[i].getCarArmorUpgrade() == 10  ;
@@ -276,7 +276,7 @@ namespace Assets.Source.Modules.HUD
             // Uses the cached controller, so Update must set the current car before this runs.
             CarData.CAR currCar = _carController.carData.car;
             for(int i =0 ; i < carsDataAsset.carDataUpgrades.Count; i++){
-                if(carsDataAsset.carDataUpgrades[i].car == currCar){
+                if((int)carsDataAsset.carDataUpgrades[i].car == (int)currCar){
 
                     // Price equals the current level times the base price; for example, level 3
                     // with base 20 shows 60. A full stat shows "full" instead.
@@ -307,7 +307,7 @@ namespace Assets.Source.Modules.HUD
 
             for (int i = 0; i < carsDataAsset.carDataUpgrades.Count; i++)
             {
-                if (carsDataAsset.carDataUpgrades[i].car == currCar)
+                if ((int)carsDataAsset.carDataUpgrades[i].car == (int)currCar)
                 {
                     armorBarTargetImage.fillAmount =  remapUpgradeValue(carsDataAsset.carDataUpgrades[i].getCarArmorUpgrade());
                     topSpeedBarTargetImage.fillAmount = remapUpgradeValue(carsDataAsset.carDataUpgrades[i].getCarTopSpeedUpgrade());

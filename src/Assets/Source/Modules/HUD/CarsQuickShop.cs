@@ -98,8 +98,7 @@ namespace Assets.Source.Modules.HUD
 
     public void spawPurchasePopUpCarRacer()
     {
-        // Compares coins against purchaseData.pickupPrice.
-        int itemPrice = purchaseData.pickupPrice;
+        int itemPrice = purchaseData.racerPrice;
         int currentCoins = persistentData.getCoinsAmount();
 
 

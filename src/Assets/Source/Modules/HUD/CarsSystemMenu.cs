@@ -4,14 +4,11 @@ using Assets.Source.Modules.AssetsHandling;
 using Assets.Source.Modules.Car;
 using Assets.Source.Modules.Levels;
 using Assets.Source.Modules.Player;
-using Assets.Source.Modules.RaceSystem.System;
+using Assets.Source.Modules.RacingSystem;
 using Assets.Source.Modules.Weapons;
 using Assets.Source.Modules.Weapons.Components;
-using Assets.Source.Modules.Weapons.Weapons;
-using Assets.Source.Utils.Enums;
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace Assets.Source.Modules.HUD {
     /// <summary>
@@ -129,7 +126,7 @@ namespace Assets.Source.Modules.HUD {
         private void detachComponents(GameObject _target) {
             _target.GetComponent<CarController>().enabled = false;
             _target.GetComponent<Statistics>().enabled = false;
-            _target.GetComponent<ProgressTracker>().enabled = false;
+            _target.GetComponent<RacingTracker>().enabled = false;
             _target.GetComponent<CarCameraSwitcher>().enabled = false;
             _target.GetComponent<PlayerController>().enabled = false;
             _target.GetComponent<Rigidbody>().useGravity = false;
@@ -140,7 +137,7 @@ namespace Assets.Source.Modules.HUD {
         private void attachComponents(GameObject _target) {
             _target.GetComponent<CarController>().enabled = true;
             _target.GetComponent<Statistics>().enabled = true;
-            _target.GetComponent<ProgressTracker>().enabled = true;
+            _target.GetComponent<RacingTracker>().enabled = true;
             _target.GetComponent<CarCameraSwitcher>().enabled = true;
             _target.GetComponent<PlayerController>().enabled = true;
             _target.GetComponent<Rigidbody>().useGravity = true;

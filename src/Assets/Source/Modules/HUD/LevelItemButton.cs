@@ -1,7 +1,6 @@
 using Assets.Source.Core;
 using Assets.Source.Modules.AssetsHandling;
 using Assets.Source.Modules.Levels;
-using Assets.Source.Utils.Enums;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

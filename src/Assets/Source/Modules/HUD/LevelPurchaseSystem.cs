@@ -124,7 +124,7 @@ namespace Assets.Source.Modules.HUD {
         /// Attic area variant; when affordable, the window is set up with initAtticAreaUnlockPopUp.
         /// </summary>
         public void spawnAtticAreaUnlockPopUp() {
-            int _costToUnlock = (int)purchaseData.kitchenAreaPrice;
+            int _costToUnlock = (int)purchaseData.atticAreaPrice;
             int _playerCoins = persistentData.getCoinsAmount();
 
             if(_costToUnlock > _playerCoins) {

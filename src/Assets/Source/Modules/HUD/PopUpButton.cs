@@ -3,8 +3,6 @@ using Assets.Source.Core;
 using Assets.Source.Modules.AssetsHandling;
 using Assets.Source.Modules.Car;
 using Assets.Source.Modules.Player;
-using Assets.Source.Modules.RaceSystem.System;
-using Assets.Source.Modules.Weapons.Weapons;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

@@ -4,7 +4,6 @@ using Assets.Source.Modules.AssetsHandling;
 using Assets.Source.Modules.Car;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 
 namespace Assets.Source.Modules.HUD
 {

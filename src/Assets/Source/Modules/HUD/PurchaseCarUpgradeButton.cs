@@ -119,7 +119,7 @@ namespace Assets.Source.Modules.HUD
         /// </summary>
         int getCurrentUpgradeLevel(CarData.CAR _carType , CAR_STATS_TYPE _statsType   ){
             for(int i = 0 ; i < carsDataAsset.carDataUpgrades.Count ; i++){
-                if(carsDataAsset.carDataUpgrades[i].car == _carType){
+                if((int)carsDataAsset.carDataUpgrades[i].car == (int)_carType){
 
                     switch(_statsType){
                         case CAR_STATS_TYPE.ARMOR_UPGRADE         :
@@ -141,7 +141,7 @@ namespace Assets.Source.Modules.HUD
         private bool getUnlockStateForChosenCarFromAsset(){
             CarController currCar = currentlyChosenCar ;
             for(int i =0 ; i < carsDataAsset.carDataUpgrades.Count; i++){
-                if(carsDataAsset.carDataUpgrades[i].car == currCar.carData.car){
+                if((int)carsDataAsset.carDataUpgrades[i].car == (int)currCar.carData.car){
                     return carsDataAsset.carDataUpgrades[i].isUnlocked ;
                 }
             }
@@ -168,7 +168,7 @@ namespace Assets.Source.Modules.HUD
         private bool isUpgradeFull( CAR_STATS_TYPE _statsType ){
 
             for(int i = 0 ; i < carsDataAsset.carDataUpgrades.Count ; i++){
-                if(carsDataAsset.carDataUpgrades[i].car == carType){
+                if((int)carsDataAsset.carDataUpgrades[i].car == (int)carType){
                     switch(_statsType){
                         case CAR_STATS_TYPE.ARMOR_UPGRADE         :
                             return carsDataAsset.carDataUpgrades[i].getCarArmorUpgrade() == 10  ;

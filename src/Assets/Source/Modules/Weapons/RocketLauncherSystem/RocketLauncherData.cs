@@ -47,7 +47,7 @@ namespace Assets.Source.Modules.Weapons.RocketLauncherSystem {
 		/// </summary>
 		public void syncData<IWeapon>(IWeapon _controller) {
 			for(int i = 0; i < weaponAssets.weaponsSpecs.Count; i++) {
-				if(controller.weaponType == weaponAssets.weaponsSpecs[i].weaponType) {					
+				if((int)controller.weaponType == (int)weaponAssets.weaponsSpecs[i].weaponType) {					
 					controller.ammo = weaponAssets.weaponsSpecs[i].ammo;
 					controller.upgrade = weaponAssets.weaponsSpecs[i].upgrade;
 					controller.isAvailable = weaponAssets.weaponsSpecs[i].isAvailable;
