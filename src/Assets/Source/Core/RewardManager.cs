@@ -109,7 +109,7 @@ namespace Assets.Source.Core
 
         public void addDoubledReward(int _scoreKill, int _scoreArmor)
         {
-            int totalScore = _scoreArmor + scoreKill + 1 + levelReward;
+            int totalScore = _scoreArmor + scoreKill + levelReward;
             persistentData.addCoins(totalScore);
             Debug.Log("<color=orange>Added reward second time</color>");
         }

@@ -320,7 +320,7 @@ namespace Assets.Source.Modules.AssetsHandling
 		{
 			for (int i = 0; i < carDataUpgrades.Count; i++) {
 				if ((int)carDataUpgrades [i].car == (int)_car) {
-					carDataUpgrades [i].setIsUnlocked (_isUnlocked: true);
+					carDataUpgrades [i].setIsUnlocked (_val: true);
 					Debug.Log ("Cars Asset: unlock updated... car: " + carDataUpgrades [i].car);
 				}
 			}
