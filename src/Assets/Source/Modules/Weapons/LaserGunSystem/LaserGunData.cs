@@ -1,0 +1,55 @@
+using UnityEngine;
+using Assets.Source.Modules.AssetsHandling;
+using Assets.Source.Modules.Weapons.BulletTypes;
+
+namespace Assets.Source.Modules.Weapons.LaserGunSystem {
+	/// <summary>
+	/// LaserGunData, arms the projectile with a bullet.
+	/// </summary>
+
+	[System.Serializable]
+	public class LaserGunData : IWeaponModel {
+
+		[HideInInspector]
+		public WeaponsAssets weaponAssets {get;set;}
+
+		[Header("LASER GUN SPECIFIC")]
+		public byte shotDelayMax = 10;
+		/// <summary>
+		/// Starts at 1 so the first shot waits one physics step after spawning.
+		/// </summary>
+		public byte currentShotDelay = 1;
+
+		private LaserGun controller;
+
+		public LaserGunData() {}
+
+		public void init<IWeapon>(IWeapon _controller) {
+			controller = _controller as LaserGun;
+			weaponAssets = Resources.Load("DataObjects/WeaponsAssetsData") as WeaponsAssets;
+		}
+
+		/// <summary>
+		/// When several specs share the weapon type, the last match overwrites the earlier ones.
+		/// </summary>
+		public void syncData<IWeapon>(IWeapon _controller) {
+			for(int i = 0; i < weaponAssets.weaponsSpecs.Count; i++) {
+				if((int)controller.weaponType == (int)weaponAssets.weaponsSpecs[i].weaponType) {
+					controller.ammo = weaponAssets.weaponsSpecs[i].ammo;
+					controller.upgrade = weaponAssets.weaponsSpecs[i].upgrade;
+					controller.isAvailable = weaponAssets.weaponsSpecs[i].isAvailable;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The projectile's object carries the bullet that a hit car receives: its shooter is the
+		/// car's root and its damage grows with the gun's upgrade level.
+		/// </summary>
+		public void loadBullet(ParticleSystem _projectile) {
+			Bullet bullet = _projectile.gameObject.AddComponent<Bullet>();
+			bullet.owner = controller.transform.root;
+			bullet.setCombinedDamage(controller.upgrade);
+		}
+	}
+}
