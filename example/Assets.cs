@@ -113,19 +113,21 @@ namespace Example
             mine.AddComponent<BoxCollider>();
 
             WeaponsAssets weaponsData = ScriptableObject.CreateInstance<WeaponsAssets>();
-            weaponsData.gattlingGun = weapon<GattlingGun>("GattlingGun", BaseWeapon.WEAPON.GATTLING_GUN, true, new GattlingGunData());
-            weaponsData.flakGun = weapon<FlakGun>("FlakGun", BaseWeapon.WEAPON.FLAK_GUN, false, new FlakGunData());
-            weaponsData.laserGun = weapon<LaserGun>("LaserGun", BaseWeapon.WEAPON.LASER_GUN, false, new LaserGunData());
+            weaponsData.gattlingGun = weapon<GattlingGun>("GattlingGun", BaseWeapon.WEAPON.GATTLING_GUN, true, new GunData { shotDelayMax = 5 });
+            weaponsData.flakGun = weapon<FlakGun>("FlakGun", BaseWeapon.WEAPON.FLAK_GUN, false, new GunData { shotDelayMax = 20 });
+            weaponsData.laserGun = weapon<LaserGun>("LaserGun", BaseWeapon.WEAPON.LASER_GUN, false, new GunData { shotDelayMax = 10 });
             weaponsData.rocketLauncher = weapon<RocketLauncher>("RocketLauncher", BaseWeapon.WEAPON.ROCKET_LAUNCHER, false, new RocketLauncherData { rocket = rocket, hitExplosion = _explosion });
-            weaponsData.caltropDeploy = weapon<CaltropDeploy>("CaltropDeploy", BaseWeapon.WEAPON.CALTROP_DEPLOY, false, new CaltropDeployData { caltrop = caltrop });
-            weaponsData.mineDeploy = weapon<MineDeploy>("MineDeploy", BaseWeapon.WEAPON.MINE_DEPLOY, true, new MineDeployData { mine = mine });
+            weaponsData.caltropDeploy = weapon<CaltropDeploy>("CaltropDeploy", BaseWeapon.WEAPON.CALTROP_DEPLOY, false, new DeployData { item = caltrop, shotDelayMax = 30, baseDamage = 5, duration = 1.0f });
+            weaponsData.mineDeploy = weapon<MineDeploy>("MineDeploy", BaseWeapon.WEAPON.MINE_DEPLOY, true, new DeployData { item = mine, shotDelayMax = 60, baseDamage = 20, duration = 2.0f });
             weaponsData.missleBarrage = weapon<MissileBarrage>("MissileBarrage", BaseWeapon.WEAPON.MISSLE_BARRAGE, false, new MissileBarrageData { rocket = rocket, hitExplosion = _explosion });
             weaponsData.oilBarrel = weapon<OilBarrel>("OilBarrel", BaseWeapon.WEAPON.OIL_BARREL, true, new OilBarrelData { oilSpot = oilSpot });
             weaponsData.currenOffensiveWeapon = weaponsData.gattlingGun;
             weaponsData.currentDefensiveWeapon = weaponsData.oilBarrel;
 
+            // ordered as getAllWeapons (storeStartinWeaponUpgradesInAsset pairs them by index), then
+            // the two weapons it leaves out
             weaponsData.weaponsSpecs = new List<WeaponsSpecs>();
-            foreach (BaseWeapon w in new[] { weaponsData.gattlingGun, weaponsData.flakGun, weaponsData.laserGun, weaponsData.rocketLauncher, weaponsData.caltropDeploy, weaponsData.mineDeploy, weaponsData.missleBarrage, weaponsData.oilBarrel })
+            foreach (BaseWeapon w in new[] { weaponsData.gattlingGun, weaponsData.flakGun, weaponsData.laserGun, weaponsData.rocketLauncher, weaponsData.mineDeploy, weaponsData.missleBarrage, weaponsData.caltropDeploy, weaponsData.oilBarrel })
             {
                 weaponsData.weaponsSpecs.Add(new WeaponsSpecs { weaponType = (WeaponsSpecs.WEAPON)(int)w.weaponType, isAvailable = w.getIsUnlocked(), upgrade = 1, ammo = 50 });
             }

@@ -2,30 +2,30 @@ using UnityEngine;
 using Assets.Source.Modules.AssetsHandling;
 using Assets.Source.Modules.Weapons.BulletTypes;
 
-namespace Assets.Source.Modules.Weapons.FlakGunSystem {
+namespace Assets.Source.Modules.Weapons {
 	/// <summary>
-	/// FlakGunData, arms the projectile with a bullet.
+	/// GunData, arms the projectile with a bullet; shotDelayMax is set by each gun's prefab.
 	/// </summary>
 
 	[System.Serializable]
-	public class FlakGunData : IWeaponModel {
+	public class GunData : IWeaponModel {
 
 		[HideInInspector]
 		public WeaponsAssets weaponAssets {get;set;}
 
-		[Header("FLAK GUN SPECIFIC")]
-		public byte shotDelayMax = 20;
+		[Header("GUN SPECIFIC")]
+		public byte shotDelayMax;
 		/// <summary>
 		/// Starts at 1 so the first shot waits one physics step after spawning.
 		/// </summary>
 		public byte currentShotDelay = 1;
 
-		private FlakGun controller;
+		private Gun controller;
 
-		public FlakGunData() {}
+		public GunData() {}
 
 		public void init<IWeapon>(IWeapon _controller) {
-			controller = _controller as FlakGun;
+			controller = _controller as Gun;
 			weaponAssets = Resources.Load("DataObjects/WeaponsAssetsData") as WeaponsAssets;
 		}
 

@@ -3,36 +3,37 @@ using Assets.Source.Modules.AssetsHandling;
 using Assets.Source.Modules.Weapons.BulletTypes;
 using Assets.Source.Modules.Weapons.OilBarrelSystem;
 
-namespace Assets.Source.Modules.Weapons.MineDeploySystem {
+namespace Assets.Source.Modules.Weapons {
 	/// <summary>
-	/// MineDeployData, drops mines as the oil barrel drops oil spots.
+	/// DeployData, drops items (caltrops, mines) as the oil barrel drops oil spots; the item and its
+	/// numbers are set by each deploy's prefab.
 	/// </summary>
 
 	[System.Serializable]
-	public class MineDeployData : IWeaponModel {
+	public class DeployData : IWeaponModel {
 
 		[HideInInspector]
 		public WeaponsAssets weaponAssets {get;set;}
 
-		public GameObject mine;
-		[Header("MINE DEPLOY SPECIFIC")]
-		public byte shotDelayMax = 60;
+		public GameObject item;
+		[Header("DEPLOY SPECIFIC")]
+		public byte shotDelayMax;
 		/// <summary>
 		/// Starts at 1 so the first drop waits one physics step after spawning.
 		/// </summary>
 		public byte currentShotDelay = 1;
-		public int baseDamage = 20;
+		public int baseDamage;
 		/// <summary>
 		/// How long a car that runs over it slips, in seconds.
 		/// </summary>
-		public float duration = 2.0f;
+		public float duration;
 
-		private MineDeploy controller;
+		private Deploy controller;
 
-		public MineDeployData() {}
+		public DeployData() {}
 
 		public void init<IWeapon>(IWeapon _controller) {
-			controller = _controller as MineDeploy;
+			controller = _controller as Deploy;
 			weaponAssets = Resources.Load("DataObjects/WeaponsAssetsData") as WeaponsAssets;
 		}
 
