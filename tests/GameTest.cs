@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using Assets.Source.Core;
+using Assets.Source.Modules.AssetsHandling;
 using Example;
+using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -21,8 +24,7 @@ namespace Game.Tests
         {
             dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
-            Engine.Reset();
-            GameSetup.setup();
+            restart();
         }
 
         public void Dispose()
@@ -37,11 +39,19 @@ namespace Game.Tests
         /// <summary>
         /// Restarts the game as a player would: everything gone but the saved files.
         /// </summary>
-        protected void restart()
+        protected static void restart()
         {
             Engine.Reset();
+            // a static of the game, which a new program run starts at 0
+            GUIManager.loadingType = 0;
             GameSetup.setup();
         }
+
+        protected static T asset<T>(string _name) where T : UnityEngine.Object { return Resources.Load<T>("DataObjects/" + _name); }
+        protected static PersistentDataAssets persistent() { return asset<PersistentDataAssets>("PersistentData"); }
+        protected static LevelsDataAsset levels() { return asset<LevelsDataAsset>("LevelsDataAsset"); }
+        protected static CarsDataAssets cars() { return asset<CarsDataAssets>("CarsDataAsset"); }
+        protected static WeaponsAssets weapons() { return asset<WeaponsAssets>("WeaponsAssetsData"); }
 
         protected static void frames(int _count)
         {
