@@ -134,6 +134,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void keyboardDrivesAndFiresWithTheDebugInput()
+        {
+            asset<InputAssets>("InputAssetsData").isDebugging = true;
+            Engine.LoadScene("game");
+            Engine.SetKey(KeyCode.UpArrow, true);
+            Engine.SetKey(KeyCode.LeftArrow, true);
+            Engine.SetKey(KeyCode.Mouse0, true);
+            frames(340);
+            // the keys steer, and the mouse fires, whatever layout is on screen
+            Assert.InRange(heading("Bigallo"), 180f, 355f);
+            Assert.NotEqual("50", text("OffensiveAmmoText"));
+        }
+
+        [Fact]
         public void aiCarsFollowTheTrackLapAfterLap()
         {
             float[] wx = { 0, 0, -20, -20, 0 }, wz = { 0, 20, 20, -20, -20 };
