@@ -228,6 +228,56 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void aWonRaceUnlocksTheNextLevelOnceAndNextLevelRacesIt()
+        {
+            Engine.LoadScene("game");
+            driveLap(0, 327);
+            click("RcMenuButton");
+            frames(400);
+            Assert.Contains("LevelsPanel/Level1\n", screen());
+            click("LevelsBackButton");
+            click("ProfileButton");
+            frames(1);
+            Assert.Contains("ProfileProgressBar: fill 0.08", screen());
+
+            // level 0 won again: no more progress; next level is level 1, the player second of 3
+            click("ProfileBackButton");
+            click("LevelsButton");
+            click("Level0");
+            click("PlayButton");
+            driveLap(259, 327);
+            click("RcNextLevelButton");
+            frames(500);
+            Assert.Equal("POS: 2 of 3", text("RankText"));
+            near(new Vector3(-1.5f, 0, -6), pos("Bigallo"));
+            Engine.LoadScene("menu");
+            frames(2);
+            Assert.Contains("LevelsPanel/Level2 (not interactable)", screen());
+            Assert.Contains("LevelsPanel/Level1\n", screen());
+        }
+
+        [Fact]
+        public void destroyingEveryoneOnTheLastLevelLeavesProgressAndNextLevelReplaysIt()
+        {
+            // level 11: 5 racers, the player second on the grid
+            levels().setGameProgress(11);
+            levels().saveData();
+            levels().setCurrentLevel(11);
+            Engine.LoadScene("game");
+            frames(330);
+            foreach (string ai in new[] { "aiCar_0", "aiCar_2", "aiCar_3", "aiCar_4" })
+            {
+                for (int i = 0; i < 20; i++) Engine.Send(ai, "OnParticleCollision", GUN);
+            }
+            frames(1);
+            click("AdNextLevelButton");
+            frames(500);
+            Assert.Equal("POS: 2 of 5", text("RankText"));
+            near(new Vector3(-1.5f, 0, -6), pos("Bigallo"));
+            Assert.Equal(11, levels().getGameProgress());
+        }
+
+        [Fact]
         public void finishingLaterShowsRaceLostAndNoReward()
         {
             Engine.LoadScene("game");
@@ -292,6 +342,7 @@ namespace Game.Tests
             click("TutorialCompleteMenuButton");
             frames(400);
             Assert.True(shown("MenuCanvas/LevelsPanel/Level0"));
+            Assert.Contains("LevelsPanel/Level1 (not interactable)", screen());
             Assert.Equal(100, savedCoins());
         }
 

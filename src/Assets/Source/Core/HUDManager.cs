@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Source.Modules.AssetsHandling;
 using Assets.Source.Modules.RacingSystem;
 
 namespace Assets.Source.Core{
@@ -318,6 +319,10 @@ namespace Assets.Source.Core{
 	    //-------------------------------------------------------------------------------------------
     	IEnumerator nextLevelRoutine() {
 	        yield return new WaitForSeconds(2);
+	        // The next level when it is playable; on the furthest level this replays it.
+	        LevelsDataAsset levelsData = Resources.Load("DataObjects/LevelsDataAsset") as LevelsDataAsset;
+	        if (levelsData.getCurrentLevel() < levelsData.getGameProgress())
+	            levelsData.addCurrentLevel();
 	        ScenesManager sceneManager = GameObject.FindObjectOfType<ScenesManager>() as ScenesManager;
 	        sceneManager.loadScene("loadingRace");
     	}

@@ -1,6 +1,7 @@
 namespace Assets.Source.Modules.RacingSystem
 {
     using Assets.Source.Core;
+    using Assets.Source.Modules.AssetsHandling;
     using Assets.Source.Modules.Car;
     using Assets.Source.Modules.Player;
     using Assets.Source.Modules.RewardsSystem;
@@ -11,7 +12,7 @@ namespace Assets.Source.Modules.RacingSystem
     /// <summary>
     /// Ranks the racers every frame, shows the player's rank and lap on the HUD, gives finishers
     /// their finish ranks and ends the race once: the player finishing, the player destroyed, or
-    /// every opponent destroyed.
+    /// every opponent destroyed. A won race on the furthest level reached unlocks the next one.
     /// </summary>
     public class RacingInfo : MonoBehaviour
     {
@@ -91,6 +92,7 @@ namespace Assets.Source.Modules.RacingSystem
 
                 if (playerTracker.getFinishRank() == 1)
                 {
+                    addGameProgress();
                     if (onFinishSendRef != null)
                     {
                         onFinishSendRef(getPlayerKillScore(), getArmor(playerTracker));
@@ -120,6 +122,7 @@ namespace Assets.Source.Modules.RacingSystem
             else if (getControl(playerTracker).isControlable && opponentTrackers.Count > 0 && opponentTrackers.All(tracker => getArmor(tracker) <= 0))
             {
                 endRace();
+                addGameProgress();
 
                 if (onDestroyedOthersSendRef != null)
                 {
@@ -136,6 +139,16 @@ namespace Assets.Source.Modules.RacingSystem
         {
             isRaceOver = true;
             RacingManager.instance.setIsRace(false);
+        }
+
+        // Outside the tutorial; winning an earlier level again, or the last one, changes nothing.
+        private void addGameProgress()
+        {
+            LevelsDataAsset levelsData = Resources.Load("DataObjects/LevelsDataAsset") as LevelsDataAsset;
+            if (PlayerPrefs.GetInt("tutorial") == 0 && levelsData.getCurrentLevel() == levelsData.getGameProgress() && levelsData.getGameProgress() < levelsData.levels.Count - 1)
+            {
+                levelsData.addGameProgress();
+            }
         }
 
         private IControlable getControl(RacingTracker _tracker)
