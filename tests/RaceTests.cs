@@ -1,4 +1,5 @@
 using Assets.Source.Modules.AssetsHandling;
+using Assets.Source.Modules.Car;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -186,6 +187,17 @@ namespace Game.Tests
             p = pos("aiCar_1");
             frames(1);
             Assert.Equal(before, Vector3.Distance(p, pos("aiCar_1")), 2);
+
+            // two cars with their own caps pass the zone together and each leaves with its own
+            CarAiController second = Engine.Find("aiCar_2").GetComponent<CarAiController>();
+            second.setMaxSpeed(12);
+            foreach (string message in new[] { "OnTriggerStay", "OnTriggerExit" })
+            {
+                Engine.Send("AccelZone", message, "aiCar_1/Body");
+                Engine.Send("AccelZone", message, "aiCar_2/Body");
+            }
+            Assert.Equal(18, Engine.Find("aiCar_1").GetComponent<CarAiController>().getMaxSpeed());
+            Assert.Equal(12, second.getMaxSpeed());
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Assets.Source.Modules.AssetsHandling;
 using Assets.Source.Modules.Car;
 using UnityEngine;
@@ -13,11 +14,10 @@ namespace Assets.Source.Modules.Car {
         public float maxCarSpeed;
 
         /// <summary>
-        /// The pre-zone cap is sampled once per zone, from the first AI car below maxCarSpeed.
-        /// Every car that leaves gets that value back, or 10 if no sample was ever taken.
+        /// Each AI car's pre-zone cap, sampled when the zone first raises it and given back when
+        /// the car leaves; a car the zone never raised keeps its cap.
         /// </summary>
-        bool isMaxSpeedSampled;
-        float originalMaxSpeed = 10;
+        Dictionary<CarAiController, float> originalMaxSpeeds = new Dictionary<CarAiController, float> ();
         
         public void OnTriggerStay ( Collider other ) {
             if ( other.tag == "AI" ) {
@@ -25,9 +25,8 @@ namespace Assets.Source.Modules.Car {
                 // without one would throw here.
                 CarAiController _car = other.transform.root.GetComponent<CarAiController>();
                 if ( _car.getCurrentSpeed () < maxCarSpeed) {
-                    if ( !isMaxSpeedSampled ) {
-                        isMaxSpeedSampled = true;
-                        originalMaxSpeed = _car.getMaxSpeed();
+                    if ( !originalMaxSpeeds.ContainsKey (_car) ) {
+                        originalMaxSpeeds [_car] = _car.getMaxSpeed ();
                     }
                     _car.setIsBraking (false);
                     _car.setMaxSpeed (maxCarSpeed);
@@ -41,7 +40,10 @@ namespace Assets.Source.Modules.Car {
             if ( other.tag == "AI" ) {
                 CarAiController _car = other.transform.root.GetComponent<CarAiController> ();
                 _car.setIsBraking (false);
-                _car.setMaxSpeed (originalMaxSpeed);
+                if ( originalMaxSpeeds.ContainsKey (_car) ) {
+                    _car.setMaxSpeed (originalMaxSpeeds [_car]);
+                    originalMaxSpeeds.Remove (_car);
+                }
             }
         }
     }
