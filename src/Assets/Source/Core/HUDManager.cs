@@ -176,10 +176,9 @@ namespace Assets.Source.Core{
 				offensiveWeaponName.text = _value;
 		}
 		public void setOffensiveWeaponImage(Image _image){
-			// This replaces the field's reference and leaves the displayed sprite unchanged. The
-			// null check only tests whether a previous Image was assigned.
+			// Shows the given image's sprite in the HUD's own Image.
 			if(offensiveWeaponImage)
-				offensiveWeaponImage = _image;
+				offensiveWeaponImage.sprite = _image.sprite;
 		}
 		//-------------------------------------------------------------------------------------------
 		public void setDefensiveWeaponAmmo(object _value){
@@ -192,7 +191,7 @@ namespace Assets.Source.Core{
 		}
 		public void setDefensiveWeaponImage(Image _image){
 			if(defensiveWeaponImage)
-				defensiveWeaponImage = _image;
+				defensiveWeaponImage.sprite = _image.sprite;
 		}
 		//-------------------------------------------------------------------------------------------
 		public void showWrongWayImage(){
@@ -388,16 +387,14 @@ namespace Assets.Source.Core{
 	            }
 	            yield return new WaitForSeconds(0.5f);
 	            while (levelScoreCount < levelScore && !isCountReleased) {
-	                // The counters step by 5 and 10, so the final shown value can pass the target.
-	                // For example, a level reward of 12 shows 15, and a total of 23 shows 30. The
-	                // release methods later write the exact values.
-	                levelScoreCount += speed * 5;
+	                // The counters step by 5 and 10 and stop at the target.
+	                levelScoreCount = Mathf.Min(levelScoreCount + speed * 5, levelScore);
 	                rcLevelScorePreviewText.text = string.Format("finish bonus:\n{00:000}", levelScoreCount);
 	                yield return null;
 	            }
 	            yield return new WaitForSeconds(0.5f);
 	            while (totalScoreCount < totalScore && !isCountReleased) {
-	                totalScoreCount += speed * 10;
+	                totalScoreCount = Mathf.Min(totalScoreCount + speed * 10, totalScore);
 	                rcTotalScorePreviewText.text = string.Format("total bonus:\n{00:000}", totalScoreCount);
 					yield return null;
 	            }
@@ -430,13 +427,13 @@ namespace Assets.Source.Core{
 	            }
 	            yield return new WaitForSeconds(0.5f);
 	            while (levelScoreCount < levelScore && !isCountReleased) {
-	                levelScoreCount += speed * 5;
+	                levelScoreCount = Mathf.Min(levelScoreCount + speed * 5, levelScore);
 	                adLevelScorePreviewText.text = string.Format("finish bonus:\n{00:000}", levelScoreCount);
 	                yield return null;
 	            }
 	            yield return new WaitForSeconds(0.5f);
 	            while (totalScoreCount < totalScore && !isCountReleased) {
-	                totalScoreCount += speed * 10;
+	                totalScoreCount = Mathf.Min(totalScoreCount + speed * 10, totalScore);
 	                adTotalScorePreviewText.text = string.Format("total bonus:\n{00:000}", totalScoreCount);
 	                yield return null;
 	            }

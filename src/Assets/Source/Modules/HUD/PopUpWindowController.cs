@@ -112,6 +112,7 @@ namespace Assets.Source.Modules.HUD
             // pass an int.
             model.price = _price;
             valueText.text = _price.ToString();
+            valueText.gameObject.SetActive(true);
 
             okButton.gameObject.SetActive(true);
             buyCoinsButton.gameObject.SetActive(false);
@@ -146,8 +147,6 @@ namespace Assets.Source.Modules.HUD
             valueText.gameObject.SetActive(false);
             cancelButton.gameObject.SetActive(true);
             okButton.gameObject.SetActive(false);
-                // Only this branch turns buy-coins on; the other branch leaves it as a previous
-                // call set it.
                 buyCoinsButton.gameObject.SetActive(true);
 
             // Item fields are fixed placeholders, since a MESSAGE pop-up with item type NONE never
@@ -181,6 +180,7 @@ namespace Assets.Source.Modules.HUD
             cancelButton.gameObject.SetActive(true);
             // okButton is hidden, so no purchase can be confirmed from a plain message.
             okButton.gameObject.SetActive(false);
+            buyCoinsButton.gameObject.SetActive(false);
 
             cancelButton.gameObject.AddComponent<PopUpWindowButton>().initButton(PopUpWindowButton.BUTTON_TYPE.CANCEL,
                 gameObject, PopUpWindowModel.POP_UP_TYPE.MESSAGE, PopUpWindowModel.ITEM_TYPE.NONE, Car.CarData.CAR.JEEP,
