@@ -73,7 +73,7 @@ namespace Assets.Source.Modules.HUD
 
                     // The lerp factor is deltaTime * 5, so each frame the camera closes about 8%
                     // of the gap at 60 fps, giving an eased approach that never quite arrives.
-                    Vector3 newPosition = Vector3.Slerp(currentPlace , targetLocation, Time.deltaTime * movementSpeed);
+                    Vector3 newPosition = Vector3.Lerp(currentPlace , targetLocation, Time.deltaTime * movementSpeed);
                     Quaternion newRotation = Quaternion.Slerp(currentRotation, targetRotation, Time.deltaTime * rotationSpeed);
 
                     transform.position = newPosition;

@@ -63,9 +63,8 @@ namespace Assets.Source.Modules.Weapons.OilBarrelSystem {
 		/// <param name="_position">Position.</param>
 		/// <param name="_rotation">Rotation.</param>
 		public void poo(GameObject _spot, Vector3 _position, Quaternion _rotation) {
-			// If the ray hits nothing, the spot spawns at (1,1,1) in world space rather than under
-			// the car.
-			Vector3 spawnPoint = Vector3.one;
+			// If the ray hits nothing, the spot spawns where it was dropped.
+			Vector3 spawnPoint = _position;
 			Ray ray = new Ray(_position, Vector3.down);
 
 			RaycastHit hit;
